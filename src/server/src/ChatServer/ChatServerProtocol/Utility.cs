@@ -1,0 +1,6 @@
+namespace ChatServerProtocol
+{
+    class Utility
+    {
+    }
+}
