@@ -12,7 +12,7 @@ namespace ChatServerProtocol
 
         public static bool IsVaildTitle(string title)
         {
-            return true;
+            return !string.IsNullOrWhiteSpace(title);
         }
     }
 }

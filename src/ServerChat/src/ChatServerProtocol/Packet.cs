@@ -109,6 +109,9 @@ namespace SerializeTest
                 }
                 else if (typeof(long).Equals(actualType))
                 {
+                    byte[] data = new byte[8];
+                    ms.Read(data, 0, data.Length);
+                    result = (T)Convert.ChangeType(BitConverter.ToInt64(data, 0), actualType);
                 }
             }
             else if (typeof(System.Collections.IList).IsAssignableFrom(actualType))
@@ -171,6 +174,7 @@ namespace SerializeTest
         }
         public void SetBytes(byte[] data)
         {
+            ms.Position = 0; //헤더부터 쓰기
             ms.Write(data, 0, data.Length);
             ms.Position = 8;
         }
