@@ -44,14 +44,12 @@ namespace SerializeTest
         //데이터 쓰기 파트
         public void Append(int arg)
         {
-            byte[] data = new byte[4];
-            data = BitConverter.GetBytes(arg);
+            byte[] data = BitConverter.GetBytes(arg);
             ms.Write(data, 0, data.Length);
         }
         public void Append(short arg)
         {
-            byte[] data = new byte[2];
-            data = BitConverter.GetBytes(arg);
+            byte[] data = BitConverter.GetBytes(arg);
             ms.Write(data, 0, data.Length);
         }
         public void Append<T>(List<T> arg)
