@@ -51,14 +51,14 @@ namespace ChatServerProtocol.Tests
             Assert.Equal("lobby", RoundTrip(new Way { MsgType = Msg.Way, defaultchannel = "lobby" }).defaultchannel);
             Assert.Equal("room", RoundTrip(new Join { MsgType = Msg.JoinReq, title = "room" }).title);
             JoinAck ack = RoundTrip(new JoinAck { MsgType = Msg.JoinAck, title = "room", type = (int)Channel.Type.Custom });
-            Assert.Equal(("room", 2), (ack.title, ack.type));
+            Assert.Equal(("room", (int)Channel.Type.Custom), (ack.title, ack.type));
             Chat chat = RoundTrip(new Chat { MsgType = Msg.ChatReq, channel = "lobby", from = "kim", to = null, contents = "안녕하세요" });
             Assert.Equal(("lobby", "kim", "", "안녕하세요"), (chat.channel, chat.from, chat.to, chat.contents));
             Assert.Equal("room", RoundTrip(new Leave { MsgType = Msg.LeaveReq, title = "room" }).title);
             Assert.Equal(8, RoundTrip(new KeepAliveReq { MsgType = Msg.KeepAliveReq }).GetBytes().Length);
             Notice notice = RoundTrip(new Notice { MsgType = Msg.NoticeAck, type = (int)NoticeType.Emergency, text = "점검" });
-            Assert.Equal((2, "점검"), (notice.type, notice.text));
-            Assert.Equal(10001, RoundTrip(new Error { MsgType = Msg.ErrorAck, code = (int)ErrorCode.InvalidChannelTitle }).code);
+            Assert.Equal(((int)NoticeType.Emergency, "점검"), (notice.type, notice.text));
+            Assert.Equal((int)ErrorCode.InvalidChannelTitle, RoundTrip(new Error { MsgType = Msg.ErrorAck, code = (int)ErrorCode.InvalidChannelTitle }).code);
             Acquire acquire = RoundTrip(new Acquire { MsgType = Msg.AcquireAck, type = "a", who = "b", where = "c", what = "d", how = "e", when = "f" });
             Assert.Equal(new[] { "a", "b", "c", "d", "e", "f" }, new[] { acquire.type, acquire.who, acquire.where, acquire.what, acquire.how, acquire.when });
             SaveChat save = RoundTrip(new SaveChat { MsgType = Msg.SaveChatAck, channel = "lobby" });
